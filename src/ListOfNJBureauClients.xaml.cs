@@ -1,0 +1,35 @@
+using Mep.Bureau.Base;
+using Mep.Bureau.Data.Entities.Impl;
+using System.Collections.Generic;
+using System.Windows.Controls;
+
+namespace WKBureauOutlookAddIn
+{
+    /// <summary>
+    /// Interaction logic for ListOfNJBureauClients.xaml
+    /// </summary>
+    public partial class ListOfNJBureauClients : UserControl
+    {
+        public ListOfNJBureauClients()
+        {
+            InitializeComponent();
+        }
+
+        private void DataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Each change installs a new list, so readers holding the old reference keep the old
+            // selection.
+            NjBureauService.SelectedClientList = new List<Person>();
+            foreach (var item in dgClientList.SelectedItems)
+            {
+                // Assigned only when rows are selected; an empty selection leaves the previous
+                // SelectedClient.
+                NjBureauService.SelectedClient = dgClientList.SelectedItem as Person;
+                // Non-Person items are added as null.
+                NjBureauService.SelectedClientList.Add(item as Person);
+                
+            }
+
+        }
+    }
+}
