@@ -1,5 +1,5 @@
-using Mep.Bureau.Base;
-using Mep.Bureau.Data.Entities.Impl;
+using Cyvevia.Bureau.Base;
+using Cyvevia.Bureau.Data.Entities.Impl;
 using System.Collections.Generic;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using Cyvevia.Bureau.Base;
 using Cyvevia.Bureau.Base.Services.Impl;
 using Cyvevia.Bureau.Data;

@@ -3,7 +3,7 @@ using Cyvevia.Bureau.Base.Tasks;
 using Cyvevia.Bureau.Data;
 using Cyvevia.Bureau.Data.Tasks.Registry;
 using Cyvevia.Bureau.Modules.VersionManagerModule.Source.Services.Impl;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;

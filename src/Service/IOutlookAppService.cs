@@ -1,0 +1,8 @@
+namespace WKBureauOutlookAddIn.Service
+{
+    public interface IOutlookAppService
+    {
+        void StartUp();
+        bool GetStarted();
+    }
+}

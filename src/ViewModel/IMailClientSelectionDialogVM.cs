@@ -1,0 +1,8 @@
+using Cyvevia.Bureau.Base.Modules.CommunicationModule.ViewModels;
+
+namespace WKBureauOutlookAddIn.ViewModel
+{
+    public interface IMailClientSelectionDialogVM : IDialogBasicViewModel<IMailConflictPersonSelectionVM>
+    {
+    }
+}
