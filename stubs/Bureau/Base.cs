@@ -44,7 +44,7 @@ namespace Cyvevia.Bureau.Base
     {
         private static readonly object LogLock = new object();
 
-        public static string LogFile { get; set; } = Path.Combine(Path.GetTempPath(), "WKBureau.log");
+        private static readonly string LogFile = Path.Combine(Path.GetTempPath(), "WKBureau.log");
 
         public static void LogText(string text)
         {
