@@ -68,9 +68,9 @@ namespace WKBureauOutlookAddIn.Service.Impl
                 }
                 catch (Exception e)
                 {
-                    // Exceptions end here. The only outward sign of failure is IsStarted staying
-                    // false.
-                    L.LogText(e.StackTrace);
+                    // Exceptions end here, logged with their type, message and stack trace. The
+                    // only outward sign of failure is IsStarted staying false.
+                    L.LogText(e.ToString());
                     IsStarted = false;
                 }
             });
