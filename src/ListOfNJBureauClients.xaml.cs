@@ -20,11 +20,10 @@ namespace WKBureauOutlookAddIn
             // Each change installs a new list, so readers holding the old reference keep the old
             // selection.
             NjBureauService.SelectedClientList = new List<Person>();
+            // An empty selection clears SelectedClient.
+            NjBureauService.SelectedClient = dgClientList.SelectedItem as Person;
             foreach (var item in dgClientList.SelectedItems)
             {
-                // Assigned only when rows are selected; an empty selection leaves the previous
-                // SelectedClient.
-                NjBureauService.SelectedClient = dgClientList.SelectedItem as Person;
                 // Non-Person items are added as null.
                 NjBureauService.SelectedClientList.Add(item as Person);
                 
