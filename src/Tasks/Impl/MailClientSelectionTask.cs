@@ -6,6 +6,7 @@ using Cyvevia.Bureau.Controls.Providers;
 using Cyvevia.Bureau.Data.Entities.Impl;
 using Cyvevia.Bureau.Modules.VersionManagerModule.Source.Services.Impl;
 using WKBureauOutlookAddIn.ViewModel;
+using WKBureauOutlookAddIn.ViewModel.Impl;
 
 
 
@@ -56,11 +57,10 @@ namespace WKBureauOutlookAddIn.Tasks.Impl
             PersonSearchSettings.LoggedInUserId = admin.Id;
             var returnValue = dialogVm.ShowDialog(new MailConflictPersonView(), Properties.ResourcesBureauOutlookTracker.Save_To_Application_Bureau, new System.Windows.Size(620, 385));
 
-            // 1 is the Ok button and 11 is MailClientSelectionDialogVM.MailHandlerId.
-            if (returnValue == 1 || returnValue == 11)
+            if (returnValue == (int)DialogBasicButtonId.Ok || returnValue == MailClientSelectionDialogVM.MailHandlerId)
             {
                 var resultInfo = new MailClientInfo();
-                if (returnValue == 1)
+                if (returnValue == (int)DialogBasicButtonId.Ok)
                 {
                     resultInfo.ClientId = dialogVm.ContentModel.SelectedSlimPerson.Id;
                     resultInfo.ContactPersonId = dialogVm.ContentModel.SelectedContactPersonId;

@@ -14,7 +14,7 @@ namespace WKBureauOutlookAddIn.ViewModel.Impl
     public class MailClientSelectionDialogVM : DialogBasicViewModel<IMailConflictPersonSelectionVM>, IMailClientSelectionDialogVM
     {
         /// <summary>
-        /// Must match the 11 that MailClientSelectionTask checks for.
+        /// The return value of the button that sends the mail to the mail handler.
         /// </summary>
         public const int MailHandlerId = 11;
 
@@ -40,20 +40,20 @@ namespace WKBureauOutlookAddIn.ViewModel.Impl
             set
             {
                 ((ICanRequestClose)value).CloseRequest += (sender, e) => OnCloseRequest();
-                // Relies on the constructor having added exactly one button with Id 1. Single
-                // throws otherwise.
-                DialogButtons.Single(x => x.Id == 1).Command = new DelegateCommand(() =>
+                // Relies on the constructor having added exactly one Ok button. Single throws
+                // otherwise.
+                DialogButtons.Single(x => x.Id == (int)DialogBasicButtonId.Ok).Command = new DelegateCommand(() =>
                 {
                     // This command does not close the window. Closing comes from the content
                     // model's CloseRequest, hooked above.
-                    ReturnValue = 1;
+                    ReturnValue = (int)DialogBasicButtonId.Ok;
                     ((IOkCancelCommands)value).OkCommand.Execute(null);
                 },
                     () => ((IOkCancelCommands)value).OkCommand.CanExecute(null));
 
-                DialogButtons.Single(x => x.Id == 2).Command = new DelegateCommand(() =>
+                DialogButtons.Single(x => x.Id == (int)DialogBasicButtonId.Cancel).Command = new DelegateCommand(() =>
                 {
-                    ReturnValue = 2;
+                    ReturnValue = (int)DialogBasicButtonId.Cancel;
                     ((IOkCancelCommands)value).CancelCommand.Execute(null);
                 },
                     () => ((IOkCancelCommands)value).CancelCommand.CanExecute(null));
