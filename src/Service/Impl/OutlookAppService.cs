@@ -16,7 +16,7 @@ namespace WKBureauOutlookAddIn.Service.Impl
     public class OutlookAppService : IOutlookAppService
     {
         private IReadBureauConfigFileTask readBureauConfigFileTask;
-        private IReadWkRegisterKeysAndValuesTask readNjregisterKeysAndValuesTask;
+        private IReadWkRegisterKeysAndValuesTask readNjRegisterKeysAndValuesTask;
         private IGetConnectionStringFromRegistryTask getConnectionStringFromRegistryTask;
 
         /// <summary>
@@ -46,10 +46,9 @@ namespace WKBureauOutlookAddIn.Service.Impl
                     L.LogText($@"Constructor: StartUp ({GetType().Name})");
                     // Repeated on the worker thread as well as on the calling thread.
                     SetCultureTask.Do();
-                    string fileName;
                     // Configuration and the connection string are read before SetUpVersionManager,
                     // which resolves a database settings facade.
-                    ReadBureauConfigFileTask.Do(ReadNjRegisterKeysAndValuesTask, GetConnectionStringFromRegistryTask, out fileName);
+                    ReadBureauConfigFileTask.Do(ReadNjRegisterKeysAndValuesTask, GetConnectionStringFromRegistryTask, out _);
 
                     // The message box runs on the worker thread and holds startup until it is
                     // dismissed.
@@ -90,7 +89,7 @@ namespace WKBureauOutlookAddIn.Service.Impl
         /// Each task is resolved from its container on first access and then reused.
         /// </summary>
         private IReadBureauConfigFileTask ReadBureauConfigFileTask => readBureauConfigFileTask ?? (readBureauConfigFileTask = UnityForBureauBase.Mgr.Resolve<IReadBureauConfigFileTask>());
-        private IReadWkRegisterKeysAndValuesTask ReadNjRegisterKeysAndValuesTask => readNjregisterKeysAndValuesTask ?? (readNjregisterKeysAndValuesTask = UnityForBureauBase.Mgr.Resolve<IReadWkRegisterKeysAndValuesTask>());
+        private IReadWkRegisterKeysAndValuesTask ReadNjRegisterKeysAndValuesTask => readNjRegisterKeysAndValuesTask ?? (readNjRegisterKeysAndValuesTask = UnityForBureauBase.Mgr.Resolve<IReadWkRegisterKeysAndValuesTask>());
         private IGetConnectionStringFromRegistryTask GetConnectionStringFromRegistryTask => getConnectionStringFromRegistryTask ?? (getConnectionStringFromRegistryTask = UnityForData.Mgr.Resolve<IGetConnectionStringFromRegistryTask>());
     }
 }
